@@ -1,0 +1,342 @@
+using System;
+using System.Globalization;
+using System.Text;
+using System.Threading;
+namespace Telbeno.Zalsatia.Logger
+{
+    /// <summary>
+    /// A scope base timing clsss to be used inside using to implicitly call the  
+    /// AddInTimer methods. 
+    /// </summary>
+    public class ScopeTimer : AddInTimerBase, IDisposable, IAopTraceability
+    {
+        #region Constructors
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ScopeTimer" /> class.
+        /// </summary>
+        /// <param name="description">The description.</param>
+        public ScopeTimer(string description)
+            : base(3u, description)
+        {
+            // Call our locla start method. No exceptions
+            try
+            {
+                // The constructor swallows and logs every failure, so creating a timer in a using
+                // statement never throws to the caller.
+                StartScopeTimer();
+            }
+            catch (Exception exception)
+            {
+                AddInTrace.WriteException(exception);
+            }
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ScopeTimer"/> class.
+        /// </summary>
+        /// <param name="traceLevel">The trace level.</param>
+        /// <param name="description">The description.</param>
+        [CLSCompliant(false)]
+        public ScopeTimer(uint traceLevel, string description)
+            : base(traceLevel, description)
+        {
+            // Call our locla start method. No exceptions
+            try
+            {
+                StartScopeTimer();
+            }
+            catch (Exception exception)
+            {
+                AddInTrace.WriteException(exception);
+            }
+        }
+
+        /// <summary>
+        /// Finalizes an instance of the <see cref="ScopeTimer" /> class.
+        /// </summary>
+        /// <remarks>
+        /// This destructor method implements the canonical pattern for 
+        /// object finalization.
+        /// Like the Disposable pattern, finalization is not guaranteed
+        /// to run because of the
+        /// GC architecture selected by CLR.
+        /// </remarks>
+        ~ScopeTimer()
+        {
+
+            // Without Dispose, the per-thread level counter stays raised until this runs, which
+            // indents later lines on that thread one level deeper.
+            this.Dispose(false);
+        }
+
+        #endregion
+
+        #region Implementation of IDisposable
+
+        /// <summary>
+        /// Performs application-defined tasks associated with freeing, 
+        /// releasing, or
+        /// resetting unmanaged resources.
+        /// </summary>
+        /// <remarks>
+        /// This method implements the canonical pattern for IDisposable 
+        /// interface.
+        /// This method cannot fail. Any underlying exception is written to the 
+        /// log file.
+        /// </remarks>
+        public void Dispose()
+        {
+
+            try
+            {
+
+                Dispose(true);
+
+                // This runs only after StopScopeTimer has decremented the counter, so the
+                // finalizer cannot decrement it a second time.
+                GC.SuppressFinalize(this);
+
+            }
+            catch (Exception exception)
+            {
+                AddInTrace.WriteException(exception);
+            }
+        }
+
+        #endregion
+
+        #region Implementation Details
+
+        /// <summary>Flag to indicate whether object is disposed.</summary>
+        private Boolean m_Disposed;
+        /// <summary>Level of the nesting scope being depicted. </summary>
+        private uint m_Level;
+        /// <summary>Thread Level array.</summary>
+        static private uint[] _levelCounterArray = new uint[2];  
+
+        /// <summary>The state of the timer being published.</summary>
+        private enum PublishState
+        {
+            /// <summary>The timer started.</summary>
+            Start,
+            /// <summary>The timer stopped.</summary>
+            Stop
+        }
+
+        /// <summary>
+        /// Disposes the specified disposing.
+        /// </summary>
+        /// <param name="disposing">if set to <c>true</c> [disposing].</param>
+        protected virtual void Dispose(Boolean disposing)
+        {
+
+            try
+            {
+                if (!m_Disposed)
+                {
+
+                    // The flag is set only after the stop line, so a failed stop can be retried by
+                    // a later Dispose.
+                    StopScopeTimer();
+
+                    m_Disposed = true;
+
+                }
+
+            }
+            catch (Exception exception)
+            {
+                AddInTrace.WriteException(exception);
+            }
+        }
+
+        /// <summary>
+        /// Starts the scope timer.
+        /// </summary>
+        private void StartScopeTimer()
+        {
+            try
+            {
+                // Is the tracing enabled...
+                if (Enabled)
+                {
+
+                    // If state array too small, expand the array. 
+                    if (_levelCounterArray.GetUpperBound(0) <
+                        Thread.CurrentThread.ManagedThreadId + 1)
+                    {
+
+                        // Counters are indexed by managed thread id. The new array is sized to the
+                        // id plus ten spare slots so that later thread ids need not grow it again
+                        // at once; for example, id 5 on a two-slot array gives fifteen slots.
+                        uint[] array =
+                          new uint[Thread.CurrentThread.ManagedThreadId + 10];
+
+                        // Copying keeps the nesting counters of threads already being traced.
+                        _levelCounterArray.CopyTo(array, 0);
+
+                        _levelCounterArray = array;
+                    }
+
+                    // Set our level counter to the thread level counter and increment
+                    m_Level = _levelCounterArray[Thread.CurrentThread.ManagedThreadId]++;
+
+                    // Start our stopwatch
+                    Start();
+
+                    // Write our state message
+                    Publish(PublishState.Start);
+                }
+            }
+            catch (Exception exception)
+            {
+                AddInTrace.WriteException(exception);
+            }
+        }
+
+        /// <summary>
+        /// Stops the scope timer.
+        /// </summary>
+        private void StopScopeTimer()
+        {
+            // Stop must run on the thread that started the timer, because the decrement uses the
+            // calling thread's id. Enabled is read again here, so the counter is decremented only
+            // if tracing is still enabled.
+            try
+            {
+                // Is the tracing enabled...
+                if (Enabled)
+                {
+                    // Decrement our thread level counter
+                    _levelCounterArray[Thread.CurrentThread.ManagedThreadId]--;
+
+                    // Stop our stopwatch ...
+                    Stop();
+
+                    // Write our state message...
+                    Publish(PublishState.Stop);
+                }
+            }
+            catch (Exception exception)
+            {
+                AddInTrace.WriteException(exception);
+            }
+        }
+
+        /// <summary>
+        /// Publishes the specified state.
+        /// </summary>
+        /// <param name="state">The state.</param>
+        private void Publish(PublishState state)
+        {
+            try
+            {
+                // Build our message using a stringbuilder ...
+                StringBuilder StringBuilder = new StringBuilder();
+
+                // Build our indentation member...
+                int leadingChars = (int)m_Level;
+                // The cap keeps both the indent and the level letter bounded. Level 25 gives 'A' +
+                // 25 = 'Z', and every deeper scope also prints 'Z'.
+                if (leadingChars > 25)
+                {
+                    leadingChars = 25;
+                }
+
+                // Write the leading indentation
+                if (leadingChars > 0)
+                {
+                    // The indent is one space per nesting level. A start at level 2 gives "  " + "
+                    // ==> " + "C." + Id, and its stop gives "  " + " <== " + "C." + Id + " [1.25
+                    // s] " + Description.
+                    StringBuilder.Append(' ', leadingChars);
+                }
+
+                // Write our marker...
+                if (state == PublishState.Start)
+                {
+                    StringBuilder.Append(" ==> ");
+                }
+                else
+                {
+                    StringBuilder.Append(" <== ");
+                }
+
+                // Id calculation logic
+                StringBuilder.Append((char)('A' + leadingChars));
+                // Each line carries the level letter and the timer Id, so the start and stop lines
+                // of one scope can be matched when nested scopes interleave.
+                StringBuilder.Append('.');
+                StringBuilder.Append(Id);
+
+                // State specific data...
+                if (state == PublishState.Start)
+                {
+                    // On start lines, these ten spaces take the place of the bracketed duration
+                    // shown on stop lines.
+                    StringBuilder.Append("          ");
+                }
+                else
+                {
+                    StringBuilder.Append(" [");
+                    // The format depends on the current culture, so separators vary between
+                    // machines; 1234.5 seconds prints as "1,234.50" in an en-US culture.
+                    StringBuilder.Append(Duration.TotalSeconds.ToString("N2", 
+                                        CultureInfo.CurrentCulture));
+                    StringBuilder.Append(" s] ");
+                }
+
+                // Final stats
+                StringBuilder.Append(Description);
+
+                // Write the entry
+                AddInTrace.WriteInfo(StringBuilder.ToString());
+            }
+            catch (Exception exception)
+            {
+                AddInTrace.WriteException(exception);
+            }
+        }
+  #endregion
+
+  public void BeginAopTrace(DateTime beginTime, 
+                            int threadId, 
+                            int callLevel, 
+                            string typeFunction,
+                            TimeSpan preprocessTime,
+                            TimeSpan serviceProcessTime,
+                            TimeSpan postProcessTime,
+                            TimeSpan tripTime,
+                            float availableRam, 
+                            float availableCpu, 
+                            string operatingSystem, 
+                            string officeVersion,
+                            int documentSize,
+                            int citationCount,
+                            int signalCount,
+                            int entityCount)
+    {
+    }
+
+  public void EndAopTrace(DateTime endTime, 
+                          int threadId, 
+                          int callLevel, 
+                          string typeFunction,
+                          TimeSpan preprocessTime,
+                          TimeSpan serviceProcessTime,
+                          TimeSpan postProcessTime,
+                          TimeSpan tripTime,
+                          float availableRam, 
+                          float availableCpu, 
+                          string operatingSystem, 
+                          string officeVersion,
+                          int documentSize,
+                          int citationCount,
+                          int signalCount,
+                          int entityCount,
+                          string returnValue)
+  {
+  }
+}
+}

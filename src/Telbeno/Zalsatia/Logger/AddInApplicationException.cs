@@ -46,14 +46,17 @@ namespace Telbeno.Zalsatia.Logger {
 
         /// <param name="info"></param>
         /// <param name="context"></param>
-        protected AddInApplicationException(SerializationInfo info, StreamingContext context) : base(info, context) { }
+        protected AddInApplicationException(SerializationInfo info, StreamingContext context) : base(info, context) {
+            this.m_ExceptionCode = (AddInExceptionCode)info.GetValue("ExceptionCode", typeof(AddInExceptionCode));
+        }
 
         /// <param name="info"></param>
         /// <param name="context"></param>
         public override void GetObjectData(SerializationInfo info, StreamingContext context) {
-            // Only base state is written here. ExceptionCode is not added to info, so after a
-            // serialization round trip it holds the enum's default value.
+            // ExceptionCode is written beside the base state, so it survives a serialization round
+            // trip.
             base.GetObjectData(info, context);
+            info.AddValue("ExceptionCode", this.m_ExceptionCode);
         }
     }
 }

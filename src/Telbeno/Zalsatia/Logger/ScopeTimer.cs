@@ -317,6 +317,19 @@ namespace Telbeno.Zalsatia.Logger
                             int signalCount,
                             int entityCount)
     {
+        try
+        {
+            if (Enabled)
+            {
+                AddInTrace.WriteInfo(string.Join(", ", "AOP begin", beginTime, threadId, callLevel, typeFunction,
+                    preprocessTime, serviceProcessTime, postProcessTime, tripTime, availableRam, availableCpu,
+                    operatingSystem, officeVersion, documentSize, citationCount, signalCount, entityCount));
+            }
+        }
+        catch (Exception exception)
+        {
+            AddInTrace.WriteException(exception);
+        }
     }
 
   public void EndAopTrace(DateTime endTime, 
@@ -337,6 +350,19 @@ namespace Telbeno.Zalsatia.Logger
                           int entityCount,
                           string returnValue)
   {
+      try
+      {
+          if (Enabled)
+          {
+              AddInTrace.WriteInfo(string.Join(", ", "AOP end", endTime, threadId, callLevel, typeFunction,
+                  preprocessTime, serviceProcessTime, postProcessTime, tripTime, availableRam, availableCpu,
+                  operatingSystem, officeVersion, documentSize, citationCount, signalCount, entityCount, returnValue));
+          }
+      }
+      catch (Exception exception)
+      {
+          AddInTrace.WriteException(exception);
+      }
   }
 }
 }

@@ -1,6 +1,5 @@
 using System;
 using EnvDTE80;
-using Telbeno.Zalsatia.Logger;
 
 namespace Telbeno.Zalsatia.Logger.Example
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
-using Telbeno.Zalsatia.Logger;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -68,6 +70,57 @@ namespace Telbeno.Zalsatia.Logger.Tests
             Assert.Equal("  ==> B." + innerId + "          inner", lines[1]);
             Assert.Matches(@"^  <== B\." + innerId + @" \[\d+\.\d\d s\] inner$", lines[2]);
             Assert.Matches(@"^ <== A\." + outerId + @" \[\d+\.\d\d s\] outer$", lines[3]);
+        }
+
+        [Fact]
+        public void ScopeTimerLevelsComeBackWhateverEndsTheTimer()
+        {
+            ScopeTimer disposedElsewhere = new ScopeTimer("disposed on another thread");
+            Thread thread = new Thread(disposedElsewhere.Dispose);
+            thread.Start();
+            thread.Join();
+
+            TraceSwitch traceSwitch = (TraceSwitch)typeof(AddInTrace)
+                .GetField("Switch", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            traceSwitch.Level = TraceLevel.Off;
+            ScopeTimer startedUntraced = new ScopeTimer("started untraced");
+            traceSwitch.Level = TraceLevel.Verbose;
+            startedUntraced.Dispose();
+
+            using (new ScopeTimer("next"))
+            {
+            }
+
+            string[] lines = Lines();
+            Assert.StartsWith(" ==> A.", lines[2]);
+            Assert.Equal(4, lines.Length);
+        }
+
+        [Fact]
+        public void ScopeTimerLevelsSurviveOtherThreadsGrowingTheLevelArray()
+        {
+            Trace.Listeners.Remove(m_Listener);
+            Thread starter = new Thread(() =>
+            {
+                for (int count = 0; count < 2000; count++)
+                {
+                    Thread thread = new Thread(() => new ScopeTimer("new thread").Dispose());
+                    thread.Start();
+                    thread.Join();
+                }
+            });
+            starter.Start();
+            while (starter.IsAlive)
+            {
+                new ScopeTimer("this thread").Dispose();
+            }
+            Trace.Listeners.Add(m_Listener);
+
+            using (new ScopeTimer("next"))
+            {
+            }
+
+            Assert.StartsWith(" ==> A.", Lines()[0]);
         }
 
         [Fact]

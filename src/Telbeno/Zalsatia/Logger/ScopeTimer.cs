@@ -66,7 +66,7 @@ namespace Telbeno.Zalsatia.Logger
         {
 
             // Without Dispose, the per-thread level counter stays raised until this runs, which
-            // indents later lines on that thread one level deeper.
+            // indents later lines on the starting thread one level deeper.
             this.Dispose(false);
         }
 
@@ -112,8 +112,12 @@ namespace Telbeno.Zalsatia.Logger
         private Boolean m_Disposed;
         /// <summary>Level of the nesting scope being depicted. </summary>
         private uint m_Level;
+        /// <summary>Id of the thread whose level counter the start raised; 0 when none was raised.</summary>
+        private int m_ThreadId;
         /// <summary>Thread Level array.</summary>
         static private uint[] _levelCounterArray = new uint[2];  
+        /// <summary>Guards the thread level array, which all threads share.</summary>
+        static private readonly object _levelCounterLock = new object();
 
         /// <summary>The state of the timer being published.</summary>
         private enum PublishState
@@ -162,25 +166,29 @@ namespace Telbeno.Zalsatia.Logger
                 if (Enabled)
                 {
 
-                    // If state array too small, expand the array. 
-                    if (_levelCounterArray.GetUpperBound(0) <
-                        Thread.CurrentThread.ManagedThreadId + 1)
+                    lock (_levelCounterLock)
                     {
+                        // If state array too small, expand the array. 
+                        if (_levelCounterArray.GetUpperBound(0) <
+                            Thread.CurrentThread.ManagedThreadId + 1)
+                        {
 
-                        // Counters are indexed by managed thread id. The new array is sized to the
-                        // id plus ten spare slots so that later thread ids need not grow it again
-                        // at once; for example, id 5 on a two-slot array gives fifteen slots.
-                        uint[] array =
-                          new uint[Thread.CurrentThread.ManagedThreadId + 10];
+                            // Counters are indexed by managed thread id. The new array is sized to the
+                            // id plus ten spare slots so that later thread ids need not grow it again
+                            // at once; for example, id 5 on a two-slot array gives fifteen slots.
+                            uint[] array =
+                              new uint[Thread.CurrentThread.ManagedThreadId + 10];
 
-                        // Copying keeps the nesting counters of threads already being traced.
-                        _levelCounterArray.CopyTo(array, 0);
+                            // Copying keeps the nesting counters of threads already being traced.
+                            _levelCounterArray.CopyTo(array, 0);
 
-                        _levelCounterArray = array;
+                            _levelCounterArray = array;
+                        }
+
+                        // Set our level counter to the thread level counter and increment
+                        m_ThreadId = Thread.CurrentThread.ManagedThreadId;
+                        m_Level = _levelCounterArray[m_ThreadId]++;
                     }
-
-                    // Set our level counter to the thread level counter and increment
-                    m_Level = _levelCounterArray[Thread.CurrentThread.ManagedThreadId]++;
 
                     // Start our stopwatch
                     Start();
@@ -200,16 +208,18 @@ namespace Telbeno.Zalsatia.Logger
         /// </summary>
         private void StopScopeTimer()
         {
-            // Stop must run on the thread that started the timer, because the decrement uses the
-            // calling thread's id. Enabled is read again here, so the counter is decremented only
-            // if tracing is still enabled.
+            // The counter decremented is the one that the start raised, whichever thread stops
+            // the timer, and only if the start raised one.
             try
             {
-                // Is the tracing enabled...
-                if (Enabled)
+                // Did the start raise a counter...
+                if (m_ThreadId != 0)
                 {
                     // Decrement our thread level counter
-                    _levelCounterArray[Thread.CurrentThread.ManagedThreadId]--;
+                    lock (_levelCounterLock)
+                    {
+                        _levelCounterArray[m_ThreadId]--;
+                    }
 
                     // Stop our stopwatch ...
                     Stop();

@@ -243,7 +243,7 @@ namespace Telbeno.Zalsatia.Logger
             try
             {
                 // Build our message using a stringbuilder ...
-                StringBuilder StringBuilder = new StringBuilder();
+                StringBuilder stringBuilder = new StringBuilder();
 
                 // Build our indentation member...
                 int leadingChars = (int)m_Level;
@@ -260,48 +260,48 @@ namespace Telbeno.Zalsatia.Logger
                     // The indent is one space per nesting level. A start at level 2 gives "  " + "
                     // ==> " + "C." + Id, and its stop gives "  " + " <== " + "C." + Id + " [1.25
                     // s] " + Description.
-                    StringBuilder.Append(' ', leadingChars);
+                    stringBuilder.Append(' ', leadingChars);
                 }
 
                 // Write our marker...
                 if (state == PublishState.Start)
                 {
-                    StringBuilder.Append(" ==> ");
+                    stringBuilder.Append(" ==> ");
                 }
                 else
                 {
-                    StringBuilder.Append(" <== ");
+                    stringBuilder.Append(" <== ");
                 }
 
                 // Id calculation logic
-                StringBuilder.Append((char)('A' + leadingChars));
+                stringBuilder.Append((char)('A' + leadingChars));
                 // Each line carries the level letter and the timer Id, so the start and stop lines
                 // of one scope can be matched when nested scopes interleave.
-                StringBuilder.Append('.');
-                StringBuilder.Append(Id);
+                stringBuilder.Append('.');
+                stringBuilder.Append(Id);
 
                 // State specific data...
                 if (state == PublishState.Start)
                 {
                     // On start lines, these ten spaces take the place of the bracketed duration
                     // shown on stop lines.
-                    StringBuilder.Append("          ");
+                    stringBuilder.Append("          ");
                 }
                 else
                 {
-                    StringBuilder.Append(" [");
+                    stringBuilder.Append(" [");
                     // The format depends on the current culture, so separators vary between
                     // machines; 1234.5 seconds prints as "1,234.50" in an en-US culture.
-                    StringBuilder.Append(Duration.TotalSeconds.ToString("N2", 
+                    stringBuilder.Append(Duration.TotalSeconds.ToString("N2", 
                                         CultureInfo.CurrentCulture));
-                    StringBuilder.Append(" s] ");
+                    stringBuilder.Append(" s] ");
                 }
 
                 // Final stats
-                StringBuilder.Append(Description);
+                stringBuilder.Append(Description);
 
                 // Write the entry
-                AddInTrace.WriteInfo(StringBuilder.ToString());
+                AddInTrace.WriteInfo(stringBuilder.ToString());
             }
             catch (Exception exception)
             {

@@ -33,7 +33,7 @@ namespace Telbeno.Zalsatia.Logger.Example
             using (new FunctionTimer())
             {
             }
-            using (new FunctionTimer(3u))
+            using (new FunctionTimer((uint)System.Diagnostics.TraceLevel.Info))
             {
             }
 

@@ -148,7 +148,7 @@ namespace Telbeno.Zalsatia.Logger.Tests
             using (new FunctionTimer())
             {
             }
-            using (new FunctionTimer(3u))
+            using (new FunctionTimer((uint)TraceLevel.Info))
             {
             }
 

@@ -20,7 +20,7 @@ namespace Telbeno.Zalsatia.Logger {
         /// <param name="filePath"></param>
         [SuppressMessage("Microsoft.Design", "CA1026:DefaultParametersShouldNotBeUsed")]
         [CLSCompliant(false)]
-        public FunctionTimer(uint traceLevel = 3u,
+        public FunctionTimer(uint traceLevel = (uint)TraceLevel.Info,
             [CallerMemberName] string memberName = "",
             [CallerFilePath] string filePath = "") : base(traceLevel, filePath + " - " + memberName + "()") {
         }

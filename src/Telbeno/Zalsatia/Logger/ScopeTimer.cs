@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.Text;
 using System.Threading;
@@ -17,7 +18,7 @@ namespace Telbeno.Zalsatia.Logger
         /// </summary>
         /// <param name="description">The description.</param>
         public ScopeTimer(string description)
-            : base(3u, description)
+            : base((uint)TraceLevel.Info, description)
         {
             // Call our locla start method. No exceptions
             try
